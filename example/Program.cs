@@ -28,7 +28,8 @@ public static class Host
 		}
 		else
 		{
-			GameObject camera = Add<Transform>(level, "camera", 0F).gameObject;
+			GameObject camera = new GameObject("camera");
+			level.Add(camera);
 			_GameControllerScript controller = Add<_GameControllerScript>(level, "controller", 0F);
 			MenuScript menu = Add<MenuScript>(level, "play", -10F);
 			CorrectRectScript correct = Add<CorrectRectScript>(level, "correct", 0F);
@@ -68,7 +69,7 @@ public static class Host
 		GameObject gameObject = new GameObject(name);
 		gameObject.transform.position = new Vector3(x, 0F, 0F);
 		level.Add(gameObject);
-		return gameObject.GetComponent<T>() ?? gameObject.AddComponent<T>();
+		return gameObject.AddComponent<T>();
 	}
 
 	public static void Send(List<GameObject> level, string methodName)
@@ -97,12 +98,16 @@ public static class Host
 			string[] words = line.Split(' ');
 			GameObject tapped = null;
 			Time.deltaTime = 0F;
-			Input.frameKey = line == "esc" ? KeyCode.Escape : KeyCode.None;
+			Input.frameKey = KeyCode.None;
 			if (words.Length == 2 && words[0] == "wait" && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
 			{
 				Time.deltaTime = seconds;
 			}
-			else if (line != "" && line != "esc" && (tapped = Tapped(level, line)) == null)
+			else if (line == "esc")
+			{
+				Input.frameKey = KeyCode.Escape;
+			}
+			else if (line != "" && (tapped = Tapped(level, line)) == null)
 			{
 				Console.WriteLine(Commands);
 			}
