@@ -46,7 +46,6 @@ public class _GameControllerScript : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		bool expression = true;
 		currentScore = ((CorrectRectScript) ((Component) correctRect.transform).GetComponent(typeof(CorrectRectScript))).Score;
 		if (isAlive)
 		{
@@ -109,26 +108,24 @@ public class _GameControllerScript : MonoBehaviour
 				((CorrectRectScript) ((Component) correctRect.transform).GetComponent(typeof(CorrectRectScript))).currentIndex = index2;
 				((CorrectRectScript) ((Component) correctRect.transform).GetComponent(typeof(CorrectRectScript))).currentIndex2 = index4;
 				((Component) this).audio.PlayOneShot(wrongWarning, 1F);
-				// This is always true here, so each branch reduces to the score range check.
-				bool expression2 = !(countDown > 0);
 				// Each branch takes exactly one life; the new time limit drops as the score grows,
 				// e.g. score 15 gives 1 second and score 31 gives 0.6 seconds.
-				if (expression2 == (currentScore <= 10))
+				if (currentScore <= 10)
 				{
 					lives--;
 					countDown = 1.5F;
 				}
-				else if (expression2 == (currentScore > 10 && currentScore <= 20))
+				else if (currentScore > 10 && currentScore <= 20)
 				{
 					lives--;
 					countDown = 1F;
 				}
-				else if (expression2 == (currentScore > 20 && currentScore <= 30))
+				else if (currentScore > 20 && currentScore <= 30)
 				{
 					lives--;
 					countDown = 0.8F;
 				}
-				else if (expression2 == (currentScore > 30))
+				else if (currentScore > 30)
 				{
 					lives--;
 					countDown = 0.6F;
@@ -151,25 +148,24 @@ public class _GameControllerScript : MonoBehaviour
 			}
 			// A correct tap restarts the timer for the current score range and clears the flag, so
 			// the reset happens only once per tap.
-			if (((CorrectRectScript) ((Component) correctRect.transform).GetComponent(typeof(CorrectRectScript))).pressed == expression)
+			if (((CorrectRectScript) ((Component) correctRect.transform).GetComponent(typeof(CorrectRectScript))).pressed)
 			{
-				bool expression3 = ((CorrectRectScript) ((Component) correctRect.transform).GetComponent(typeof(CorrectRectScript))).pressed == expression;
-				if (expression3 == (currentScore <= 10))
+				if (currentScore <= 10)
 				{
 					countDown = 1.5F;
 					((CorrectRectScript) ((Component) correctRect.transform).GetComponent(typeof(CorrectRectScript))).pressed = false;
 				}
-				else if (expression3 == (currentScore > 10 && currentScore <= 20))
+				else if (currentScore > 10 && currentScore <= 20)
 				{
 					countDown = 1F;
 					((CorrectRectScript) ((Component) correctRect.transform).GetComponent(typeof(CorrectRectScript))).pressed = false;
 				}
-				else if (expression3 == (currentScore > 20 && currentScore <= 30))
+				else if (currentScore > 20 && currentScore <= 30)
 				{
 					countDown = 0.8F;
 					((CorrectRectScript) ((Component) correctRect.transform).GetComponent(typeof(CorrectRectScript))).pressed = false;
 				}
-				else if (expression3 == (currentScore > 30))
+				else if (currentScore > 30)
 				{
 					countDown = 0.6F;
 					((CorrectRectScript) ((Component) correctRect.transform).GetComponent(typeof(CorrectRectScript))).pressed = false;
