@@ -36,7 +36,7 @@ public class CorrectRectScript : MonoBehaviour
 	public virtual void Awake()
 	{
 		Score = 0;
-		((Renderer) ((Component) this.gameObject.transform).renderer).material.color = Color.black;
+		this.gameObject.transform.renderer.material.color = Color.black;
 	}
 	
 	public virtual void OnMouseDown()
@@ -68,15 +68,15 @@ public class CorrectRectScript : MonoBehaviour
 		// Colour 0 makes this tile black and the others white; colour 1 inverts that.
 		if (index2 == 0)
 		{
-			((Renderer) ((Component) this.gameObject.transform).renderer).material.color = Color.black;
-			((Renderer) ((Component) wrongRect1.transform).renderer).material.color = Color.white;
-			((Renderer) ((Component) wrongRect2.transform).renderer).material.color = Color.white;
+			this.gameObject.transform.renderer.material.color = Color.black;
+			wrongRect1.transform.renderer.material.color = Color.white;
+			wrongRect2.transform.renderer.material.color = Color.white;
 		}
 		else
 		{
-			((Renderer) ((Component) this.gameObject.transform).renderer).material.color = Color.white;
-			((Renderer) ((Component) wrongRect1.transform).renderer).material.color = Color.black;
-			((Renderer) ((Component) wrongRect2.transform).renderer).material.color = Color.black;
+			this.gameObject.transform.renderer.material.color = Color.white;
+			wrongRect1.transform.renderer.material.color = Color.black;
+			wrongRect2.transform.renderer.material.color = Color.black;
 		}
 		// Slot 0, 1 or 2 puts this tile at left, centre or right; the wrong tiles take the other
 		// two positions.
@@ -101,7 +101,7 @@ public class CorrectRectScript : MonoBehaviour
 		// Stored so the next shuffle here or in the controller can avoid repeating this layout.
 		currentIndex = index2;
 		currentIndex2 = index4;
-		((Component) this).audio.PlayOneShot(click1, 1F);
+		audio.PlayOneShot(click1, 1F);
 	}
 	
 	public virtual void Main()

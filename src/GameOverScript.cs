@@ -11,7 +11,7 @@ public class GameOverScript : MonoBehaviour
 	
 	public virtual void OnMouseDown()
 	{
-		((Component) this).audio.PlayOneShot(click3, 1F);
+		audio.PlayOneShot(click3, 1F);
 		// Scene 0 is loaded again, so the game restarts from the menu scene.
 		Application.LoadLevel(0);
 	}
@@ -20,8 +20,8 @@ public class GameOverScript : MonoBehaviour
 	{
 		styleGUI2.fontSize = 30;
 		// Reads the values saved by the controller when lives run out; a missing key shows 0.
-		GUI.Label(new Rect((float) (UnityEngine.Screen.width / 2 - 115), (float) (UnityEngine.Screen.height / 2 + 20), 500F, 20F), RuntimeServices.op_Addition("Your Score: ", PlayerPrefs.GetInt("CurrentScore")), styleGUI2);
-		GUI.Label(new Rect((float) (UnityEngine.Screen.width / 2 - 115), (float) (UnityEngine.Screen.height / 2 - 20), 500F, 20F), RuntimeServices.op_Addition("High Score: ", PlayerPrefs.GetInt("HighScore")), styleGUI2);
+		GUI.Label(new Rect(UnityEngine.Screen.width / 2 - 115, UnityEngine.Screen.height / 2 + 20, 500F, 20F), RuntimeServices.op_Addition("Your Score: ", PlayerPrefs.GetInt("CurrentScore")), styleGUI2);
+		GUI.Label(new Rect(UnityEngine.Screen.width / 2 - 115, UnityEngine.Screen.height / 2 - 20, 500F, 20F), RuntimeServices.op_Addition("High Score: ", PlayerPrefs.GetInt("HighScore")), styleGUI2);
 	}
 	
 	public virtual void Update()

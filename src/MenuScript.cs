@@ -15,7 +15,7 @@ public class MenuScript : MonoBehaviour
 	
 	public virtual void OnMouseDown()
 	{
-		((Component) this).audio.PlayOneShot(click2, 1F);
+		audio.PlayOneShot(click2, 1F);
 		((_GameControllerScript) ((Component) gameControllerThingy.transform).GetComponent(typeof(_GameControllerScript))).isAlive = true;
 		((_GameControllerScript) ((Component) gameControllerThingy.transform).GetComponent(typeof(_GameControllerScript))).lives = 2;
 		((CorrectRectScript) ((Component) correctThingy.transform).GetComponent(typeof(CorrectRectScript))).Score = 0;

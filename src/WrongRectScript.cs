@@ -9,7 +9,7 @@ public class WrongRectScript : MonoBehaviour
 	
 	public virtual void Awake()
 	{
-		((Renderer) ((Component) this.gameObject.transform).renderer).material.color = Color.white;
+		this.gameObject.transform.renderer.material.color = Color.white;
 	}
 	
 	public virtual void OnMouseDown()

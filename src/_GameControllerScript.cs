@@ -77,15 +77,15 @@ public class _GameControllerScript : MonoBehaviour
 				}
 				if (index2 == 0)
 				{
-					((Renderer) ((Component) correctRect.transform).renderer).material.color = Color.black;
-					((Renderer) ((Component) wrongRectOne.transform).renderer).material.color = Color.white;
-					((Renderer) ((Component) wrongRectTwo.transform).renderer).material.color = Color.white;
+					correctRect.transform.renderer.material.color = Color.black;
+					wrongRectOne.transform.renderer.material.color = Color.white;
+					wrongRectTwo.transform.renderer.material.color = Color.white;
 				}
 				else
 				{
-					((Renderer) ((Component) correctRect.transform).renderer).material.color = Color.white;
-					((Renderer) ((Component) wrongRectOne.transform).renderer).material.color = Color.black;
-					((Renderer) ((Component) wrongRectTwo.transform).renderer).material.color = Color.black;
+					correctRect.transform.renderer.material.color = Color.white;
+					wrongRectOne.transform.renderer.material.color = Color.black;
+					wrongRectTwo.transform.renderer.material.color = Color.black;
 				}
 				if (index4 == 0)
 				{
@@ -107,7 +107,7 @@ public class _GameControllerScript : MonoBehaviour
 				}
 				((CorrectRectScript) ((Component) correctRect.transform).GetComponent(typeof(CorrectRectScript))).currentIndex = index2;
 				((CorrectRectScript) ((Component) correctRect.transform).GetComponent(typeof(CorrectRectScript))).currentIndex2 = index4;
-				((Component) this).audio.PlayOneShot(wrongWarning, 1F);
+				audio.PlayOneShot(wrongWarning, 1F);
 				// Each branch takes exactly one life; the new time limit drops as the score grows,
 				// e.g. score 15 gives 1 second and score 31 gives 0.6 seconds.
 				if (currentScore <= 10)
@@ -184,8 +184,8 @@ public class _GameControllerScript : MonoBehaviour
 		styleGUI.fontSize = 30;
 		if (isAlive)
 		{
-			GUI.Label(new Rect((float) (UnityEngine.Screen.width / 2 - 60), 6F, 800F, 20F), RuntimeServices.op_Addition("Score: ", currentScore), styleGUI);
-			GUI.Label(new Rect((float) (UnityEngine.Screen.width / 2 - 75), (float) (UnityEngine.Screen.height - 50), 100F, 20F), RuntimeServices.op_Addition("Lives Left: ", lives), styleGUI);
+			GUI.Label(new Rect(UnityEngine.Screen.width / 2 - 60, 6F, 800F, 20F), RuntimeServices.op_Addition("Score: ", currentScore), styleGUI);
+			GUI.Label(new Rect(UnityEngine.Screen.width / 2 - 75, UnityEngine.Screen.height - 50, 100F, 20F), RuntimeServices.op_Addition("Lives Left: ", lives), styleGUI);
 		}
 	}
 	
